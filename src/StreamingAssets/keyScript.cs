@@ -1,0 +1,16 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class keyScript : MonoBehaviour {
+	
+	//use for initialization
+	void Start(){
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+}
