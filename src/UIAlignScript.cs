@@ -29,7 +29,7 @@ public class UIAlignScript : MonoBehaviour
 				Vector3 lowerCenter = Camera.main.ViewportToWorldPoint(new Vector3(.75f, .5f, 1.0f));
 				this.gameObject.transform.position = lowerCenter; //Sets the position of this game object
 			}
-			if(this.gameObject.name.Contains("objectList")){
+			if(this.gameObject.name.Contains("UserScriptWriter")){
 				// The editor window sits on the left half, centred vertically.
 				Vector3 lowerCenter = Camera.main.ViewportToWorldPoint(new Vector3(.25f, .5f, 1.0f));
 				this.gameObject.transform.position = lowerCenter; //Sets the position of this game object
