@@ -18,8 +18,8 @@ public class MORPHbutton : MonoBehaviour
 		bool clickedSpriteUsed;
 
 		/// <summary>
-		/// Set when the morph prompt opens and cleared once no editor window exists, so only one
-		/// morph flow runs at a time.
+		/// Set when the morph prompt opens and cleared once neither a pop-up nor an editor window
+		/// exists, so only one morph flow runs at a time.
 		/// </summary>
 		bool elementExists;
 
@@ -34,7 +34,7 @@ public class MORPHbutton : MonoBehaviour
 	
 		void Update ()
 		{
-				if (universalFunctions.universalObjectSearch ("UserScriptWriter") == null) {
+				if (universalFunctions.universalObjectSearch ("UserScriptWriter") == null && universalFunctions.universalObjectSearch ("PopUpWindow") == null) {
 						elementExists = false;
 				}
 				if (clickedSpriteUsed) {

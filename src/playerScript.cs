@@ -122,8 +122,8 @@ public class playerScript : MonoBehaviour
 				}
 		
 				if (col.gameObject.name.Contains ("lockedDoor")) {
-			// An empty inventory always shows the locked message, whatever is in the scene.
-			if (inventory.Count == 0) {
+			// Without a key in the inventory the locked message shows, whatever is in the scene.
+			if (!inventory.Contains ("key")) {
 				createWindow ("Door is locked, you need a key", string.Empty);
 			} else if (universalFunctions.universalObjectSearch ("key") == null) {
 							Destroy (col.gameObject); //Remove door from game, visually simulating unlocking of the door

@@ -79,7 +79,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void LockedDoorOpensOnlyWithAnItemAndNoKeyLeft ()
+	public void LockedDoorOpensOnlyWithAKeyAndNoKeyLeft ()
 	{
 		Level ();
 		Run ("axis 1", "frames 30");
