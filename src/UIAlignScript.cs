@@ -16,28 +16,23 @@ public class UIAlignScript : MonoBehaviour
 			// moves.
 			if(this.gameObject.name.Contains("APIbutton")){
 				// Viewport (0.95, 0.95) is the top-right corner, one unit in front of the camera.
-				Vector3 lowerCenter = Camera.main.ViewportToWorldPoint(new Vector3(.95f, .95f, 1.0f));
-				this.gameObject.transform.position = lowerCenter; //Sets the position of this game object
+				this.gameObject.transform.position = Camera.main.ViewportToWorldPoint(new Vector3(.95f, .95f, 1.0f)); //Sets the position of this game object
 			}
 			if(this.gameObject.name.Contains("MORPHbutton")){
 				// Viewport (0.05, 0.95) is the top-left corner.
-				Vector3 lowerCenter = Camera.main.ViewportToWorldPoint(new Vector3(.05f, .95f, 1.0f));
-				this.gameObject.transform.position = lowerCenter; //Sets the position of this game object
+				this.gameObject.transform.position = Camera.main.ViewportToWorldPoint(new Vector3(.05f, .95f, 1.0f)); //Sets the position of this game object
 			}
 			if(this.gameObject.name.Contains("apiBook")){
 				// The book sits on the right half, centred vertically, beside the editor window.
-				Vector3 lowerCenter = Camera.main.ViewportToWorldPoint(new Vector3(.75f, .5f, 1.0f));
-				this.gameObject.transform.position = lowerCenter; //Sets the position of this game object
+				this.gameObject.transform.position = Camera.main.ViewportToWorldPoint(new Vector3(.75f, .5f, 1.0f)); //Sets the position of this game object
 			}
 			if(this.gameObject.name.Contains("UserScriptWriter")){
 				// The editor window sits on the left half, centred vertically.
-				Vector3 lowerCenter = Camera.main.ViewportToWorldPoint(new Vector3(.25f, .5f, 1.0f));
-				this.gameObject.transform.position = lowerCenter; //Sets the position of this game object
+				this.gameObject.transform.position = Camera.main.ViewportToWorldPoint(new Vector3(.25f, .5f, 1.0f)); //Sets the position of this game object
 			}
 			if(this.gameObject.name.Contains("PopUpWindow")){
 				// Viewport (0, 0) is the bottom-left corner of the screen.
-				Vector3 windowCenter = Camera.main.ViewportToWorldPoint(new Vector3(.0f, .0f, 1.0f));
-				this.gameObject.transform.position = windowCenter;
+				this.gameObject.transform.position = Camera.main.ViewportToWorldPoint(new Vector3(.0f, .0f, 1.0f));
 			}
 			
 		}//End of Update Function
