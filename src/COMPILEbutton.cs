@@ -56,9 +56,7 @@ public class COMPILEbutton : MonoBehaviour
 		this.gameObject.GetComponent<SpriteRenderer> ().sprite = clickedSprite;
 		clickedSpriteUsed = true;
 
-		GameObject obj = universalFunctions.universalObjectSearch ("InputField");
-
-		userScript = obj.GetComponent<InputField> ().text;
+		userScript = universalFunctions.universalObjectSearch ("InputField").GetComponent<InputField> ().text;
 
 				//Rewrites text to be compiled in the .cs file
 				File.WriteAllText (path, string.Empty);

@@ -55,11 +55,11 @@ public class playerScript : MonoBehaviour
 			 * Reason: Player should not be able to move when code compiling interface is present
 			 */
 
-		GameObject morph = universalFunctions.universalObjectSearch("compile");
+		GameObject compileButton = universalFunctions.universalObjectSearch("compile");
 
-		if (morph != null) {
+		if (compileButton != null) {
 			canMove = false;
-		} else if (morph == null) {
+		} else if (compileButton == null) {
 			canMove = true;
 		}
 
