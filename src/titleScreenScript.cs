@@ -79,23 +79,23 @@ public class titleScreenScript : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Gives the text of X a new color that has an alpha transparency of 0.0f
+	/// Gives the text of textObject a new color that has an alpha transparency of 0.0f
 	/// </summary>
-	void setAlphaTransparencyToZero(GameObject x){
-		Text y = x.GetComponent<Text> ();
-		y.color = new Color (y.color.r, y.color.g, y.color.b, 0f);
+	void setAlphaTransparencyToZero(GameObject textObject){
+		Text uiText = textObject.GetComponent<Text> ();
+		uiText.color = new Color (uiText.color.r, uiText.color.g, uiText.color.b, 0f);
 	}
 
 	/// <summary>
-	/// Functionality : If object "X" is transparent, make the UI element visable by adding 
+	/// Functionality : If object "textObject" is transparent, make the UI element visable by adding 
 	/// transparency increment, t. Executed by Update().
 	/// </summary>
 	/// <param name="t">The alpha increment.</param>
-	/// <param name="x">The object holding the UI text.</param>
-	void FadeTextToFullAlpha(float t, GameObject x)
+	/// <param name="textObject">The object holding the UI text.</param>
+	void FadeTextToFullAlpha(float t, GameObject textObject)
 	{
-		Text y = x.GetComponent<Text> ();
+		Text uiText = textObject.GetComponent<Text> ();
 		// Alpha is not clamped here; ten steps of 0.1 bring it from 0 to about 1.
-		y.color = new Color (y.color.r, y.color.g, y.color.b, y.color.a + t);
+		uiText.color = new Color (uiText.color.r, uiText.color.g, uiText.color.b, uiText.color.a + t);
 	}
 }
